@@ -1,0 +1,93 @@
+using System;
+using System.IO;
+using System.Text;
+using System.Collections.Generic;
+
+namespace Arithmetic.Shared
+{
+    public static class IOHelper
+    {
+        public static string ReadFileAsString(string patch)
+        {
+            if (!File.Exists(patch))
+                throw new FileNotFoundException($"Файл '{patch}' не существует.");
+            return File.ReadAllText(patch, Encoding.UTF8);
+        }
+
+        public static void WriteStringToFile(string str, string patch)
+        {
+            if (File.Exists(patch))
+                throw new FileNotFoundException($"Файл '{patch}' уже существует.");
+            using (var writer = new FileStream(patch, FileMode.CreateNew))
+            {
+                using (var streamWriter = new StreamWriter(writer))
+                {
+                    streamWriter.WriteLine(str);
+                }
+            }
+        }
+
+        public static void WriteToFile(BigFraction code, Dictionary<char, int> freq, string patch)
+        {
+            using (var fileStream = new FileStream(patch, FileMode.OpenOrCreate))
+            {
+                using (var writer = new BinaryWriter(fileStream))
+                {
+                    writer.Write(freq.Keys.Count); //write count of different letters
+                    foreach (var key in freq.Keys)
+                    { //write for each key letter and frequency
+                        writer.Write(key);
+                        writer.Write(freq[key]);
+                    }
+                    //write BigFraction
+                    writer.Write(code.Num.ToByteArray().Length);
+                    writer.Write(code.Num.ToByteArray());
+                    writer.Write(code.Denum.ToByteArray().Length);
+                    writer.Write(code.Denum.ToByteArray());
+                    writer.Flush();
+                }
+            }
+        }
+
+        public static (BigFraction fraction, Dictionary<char, int> freq, int symbolCount) ReadFractionFromFile(string patch)
+        {
+            if (!File.Exists(patch))
+                throw new FileNotFoundException($"Файл '{patch}' не существует.");
+            Dictionary<char, int> freqs = new Dictionary<char, int>();
+            BigFraction code = new BigFraction();
+            int count = 0;
+            using (var reader = new BinaryReader(File.Open(patch, FileMode.Open)))
+            {
+                freqs = ReadFrequencies(reader);
+                code.Num = ReadNumerator(reader);
+                code.Denum = ReadDenumarator(reader);
+            }
+            return (code, freqs, count);
+        }
+
+        private static System.Numerics.BigInteger ReadDenumarator(BinaryReader reader)
+        {
+            var sizeOfDenumerator = reader.ReadInt32();
+            return new System.Numerics.BigInteger(reader.ReadBytes(sizeOfDenumerator));
+        }
+
+        private static System.Numerics.BigInteger ReadNumerator(BinaryReader reader)
+        {
+            var sizeOfNumerator = reader.ReadInt32();
+            return new System.Numerics.BigInteger(reader.ReadBytes(sizeOfNumerator));
+        }
+
+        private static Dictionary<char, int> ReadFrequencies(BinaryReader reader)
+        {
+            var countOfLetters = reader.ReadInt32();
+            var frequencies = new Dictionary<char, int>();
+            for (var i = 0; i < countOfLetters; i++)
+            {
+                var letter = reader.ReadChar();
+                var frequency = reader.ReadInt32();
+                frequencies.Add(letter, frequency);
+            }
+            return frequencies;
+        }
+    }
+}
