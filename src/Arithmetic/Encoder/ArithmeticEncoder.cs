@@ -25,7 +25,7 @@ namespace Arithmetic.Encoder
 
         public BigFraction Encode()
         {
-            BigFraction @base = new BigFraction(0, 0);
+            BigFraction @base = new BigFraction(0, 1);
             BigFraction range = new BigFraction(1, 1);
             foreach (var c in Data)
             {

@@ -22,7 +22,7 @@ namespace Arithmetic.Shared
             {
                 using (var streamWriter = new StreamWriter(writer))
                 {
-                    streamWriter.WriteLine(str);
+                    streamWriter.Write(str);
                 }
             }
         }
