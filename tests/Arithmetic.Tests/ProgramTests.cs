@@ -35,6 +35,7 @@ namespace Arithmetic.Tests
         [Theory]
         [InlineData("Hello, мир!\r\nВторая строка, line two.\nЁж\n")]
         [InlineData("aaaa")]
+        [InlineData("Смайл 😀 and 🙂\n")]
         public void Unpack_GivesBackThePackedTextByteForByte(string text)
         {
             File.WriteAllText(InFolder("text.txt"), text);

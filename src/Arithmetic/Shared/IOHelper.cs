@@ -36,7 +36,13 @@ namespace Arithmetic.Shared
                     writer.Write(freq.Keys.Count); //write count of different letters
                     foreach (var key in freq.Keys)
                     { //write for each key letter and frequency
-                        writer.Write(key);
+                        if (char.IsSurrogate(key))
+                        { //half of a surrogate pair has no UTF-8 form: byte 0xFF, which UTF-8 never holds, then its code
+                            writer.Write(byte.MaxValue);
+                            writer.Write((ushort)key);
+                        }
+                        else
+                            writer.Write(key);
                         writer.Write(freq[key]);
                     }
                     //write BigFraction
@@ -83,7 +89,10 @@ namespace Arithmetic.Shared
             var frequencies = new Dictionary<char, int>();
             for (var i = 0; i < countOfLetters; i++)
             {
-                var letter = reader.ReadChar();
+                var isSurrogate = reader.ReadByte() == byte.MaxValue;
+                if (!isSurrogate)
+                    reader.BaseStream.Position--;
+                var letter = isSurrogate ? (char)reader.ReadUInt16() : reader.ReadChar();
                 var frequency = reader.ReadInt32();
                 frequencies.Add(letter, frequency);
             }
