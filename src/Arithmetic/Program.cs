@@ -19,13 +19,13 @@ namespace Arithmetic
             switch (option)
             {
                 case 1:
-                    var patch = Console.ReadLine();
-                    var str = IOHelper.ReadFileAsString(patch);
+                    var textPath = Console.ReadLine();
+                    var str = IOHelper.ReadFileAsString(textPath);
                     var encoder = new ArithmeticEncoder(str);
                     var code = encoder.Encode();
                     Console.WriteLine("Укажите путь к результирующему файлу...");
-                    var newPatch = Console.ReadLine();
-                    IOHelper.WriteToFile(code, encoder.Frequencies, newPatch);
+                    var resultPath = Console.ReadLine();
+                    IOHelper.WriteToFile(code, encoder.Frequencies, resultPath);
                     break;
                 case 2:
                     var path = Console.ReadLine();
@@ -33,8 +33,8 @@ namespace Arithmetic
                     var decoder = new ArithmeticDecoder(tuple.fraction, tuple.freq);
                     var decodedStr = decoder.Decode();
                     Console.WriteLine("Укажите путь к декодированному файлу...");
-                    var newp = Console.ReadLine();
-                    IOHelper.WriteStringToFile(decodedStr, newp);
+                    var decodedPath = Console.ReadLine();
+                    IOHelper.WriteStringToFile(decodedStr, decodedPath);
                     break;
             }
         }

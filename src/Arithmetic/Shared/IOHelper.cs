@@ -7,18 +7,18 @@ namespace Arithmetic.Shared
 {
     public static class IOHelper
     {
-        public static string ReadFileAsString(string patch)
+        public static string ReadFileAsString(string path)
         {
-            if (!File.Exists(patch))
-                throw new FileNotFoundException($"Файл '{patch}' не существует.");
-            return File.ReadAllText(patch, Encoding.UTF8);
+            if (!File.Exists(path))
+                throw new FileNotFoundException($"Файл '{path}' не существует.");
+            return File.ReadAllText(path, Encoding.UTF8);
         }
 
-        public static void WriteStringToFile(string str, string patch)
+        public static void WriteStringToFile(string str, string path)
         {
-            if (File.Exists(patch))
-                throw new FileNotFoundException($"Файл '{patch}' уже существует.");
-            using (var writer = new FileStream(patch, FileMode.CreateNew))
+            if (File.Exists(path))
+                throw new FileNotFoundException($"Файл '{path}' уже существует.");
+            using (var writer = new FileStream(path, FileMode.CreateNew))
             {
                 using (var streamWriter = new StreamWriter(writer))
                 {
@@ -27,9 +27,9 @@ namespace Arithmetic.Shared
             }
         }
 
-        public static void WriteToFile(BigFraction code, Dictionary<char, int> freq, string patch)
+        public static void WriteToFile(BigFraction code, Dictionary<char, int> freq, string path)
         {
-            using (var fileStream = new FileStream(patch, FileMode.OpenOrCreate))
+            using (var fileStream = new FileStream(path, FileMode.OpenOrCreate))
             {
                 using (var writer = new BinaryWriter(fileStream))
                 {
@@ -55,14 +55,14 @@ namespace Arithmetic.Shared
             }
         }
 
-        public static (BigFraction fraction, Dictionary<char, int> freq, int symbolCount) ReadFractionFromFile(string patch)
+        public static (BigFraction fraction, Dictionary<char, int> freq, int symbolCount) ReadFractionFromFile(string path)
         {
-            if (!File.Exists(patch))
-                throw new FileNotFoundException($"Файл '{patch}' не существует.");
+            if (!File.Exists(path))
+                throw new FileNotFoundException($"Файл '{path}' не существует.");
             Dictionary<char, int> freqs = new Dictionary<char, int>();
             BigFraction code = new BigFraction();
             int count = 0;
-            using (var reader = new BinaryReader(File.Open(patch, FileMode.Open)))
+            using (var reader = new BinaryReader(File.Open(path, FileMode.Open)))
             {
                 freqs = ReadFrequencies(reader);
                 code.Num = ReadNumerator(reader);
