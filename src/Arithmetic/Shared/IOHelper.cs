@@ -18,9 +18,9 @@ namespace Arithmetic.Shared
         {
             if (File.Exists(path))
                 throw new FileNotFoundException($"Файл '{path}' уже существует.");
-            using (var writer = new FileStream(path, FileMode.CreateNew))
+            using (var fileStream = new FileStream(path, FileMode.CreateNew))
             {
-                using (var streamWriter = new StreamWriter(writer))
+                using (var streamWriter = new StreamWriter(fileStream))
                 {
                     streamWriter.Write(str);
                 }
@@ -66,15 +66,15 @@ namespace Arithmetic.Shared
             {
                 freqs = ReadFrequencies(reader);
                 code.Num = ReadNumerator(reader);
-                code.Denum = ReadDenumarator(reader);
+                code.Denum = ReadDenominator(reader);
             }
             return (code, freqs, count);
         }
 
-        private static System.Numerics.BigInteger ReadDenumarator(BinaryReader reader)
+        private static System.Numerics.BigInteger ReadDenominator(BinaryReader reader)
         {
-            var sizeOfDenumerator = reader.ReadInt32();
-            return new System.Numerics.BigInteger(reader.ReadBytes(sizeOfDenumerator));
+            var sizeOfDenominator = reader.ReadInt32();
+            return new System.Numerics.BigInteger(reader.ReadBytes(sizeOfDenominator));
         }
 
         private static System.Numerics.BigInteger ReadNumerator(BinaryReader reader)
