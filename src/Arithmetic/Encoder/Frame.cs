@@ -7,6 +7,6 @@ namespace Arithmetic.Encoder
         public BigFraction left;
         public BigFraction right;
 
-        public override string ToString() => $"[{this.left?.ToString()};{this.right?.ToString()})";
+        public override string ToString() => $"[{this.left};{this.right})";
     }
 }

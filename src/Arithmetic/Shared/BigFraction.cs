@@ -107,6 +107,6 @@ namespace Arithmetic.Shared
             return this;
         }
 
-        public override string ToString() => $"{Num.ToString()}/{Denum.ToString()}";
+        public override string ToString() => $"{Num}/{Denum}";
     }
 }

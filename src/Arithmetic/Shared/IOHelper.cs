@@ -59,7 +59,7 @@ namespace Arithmetic.Shared
         {
             if (!File.Exists(path))
                 throw new FileNotFoundException($"Файл '{path}' не существует.");
-            Dictionary<char, int> freqs = new Dictionary<char, int>();
+            Dictionary<char, int> freqs;
             BigFraction code = new BigFraction();
             int count = 0;
             using (var reader = new BinaryReader(File.Open(path, FileMode.Open)))
